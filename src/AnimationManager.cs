@@ -1,0 +1,50 @@
+using UnityEngine;
+
+
+public class AnimationManager : MonoBehaviour
+{
+    public GameObject targetObj;
+    public string methodName;
+
+    //skeleton Animation Prefabs List
+    public GameObject[] AnimationList;
+    int num2;
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    //Play the specify animation and remember it, so it can be hidden again when it completes.
+    public void PlayAnimation(int num)
+    {
+        // Scale is aspect ratio × 2/3. 1920×1080 gives about 1.19, and a 3:2 screen gives 1.
+        float i = (float)Screen.width / (float)Screen.height * 2f / 3f;
+        AnimationList[num].transform.localScale = new Vector3(i, i, 1);
+
+        if (num - 1 > AnimationList.Length)
+        {
+            print("Animation don't  exist");
+            return;
+        }
+
+        AnimationList[num].SetActive(true);
+        // Only the last played entry is remembered, so AnimationEnd hides only that one.
+        num2 = num;
+    }
+    //Called on animation end
+    public void AnimationEnd()
+    {
+
+        // The callback runs before the entry is hidden.
+        if (targetObj != null && !string.IsNullOrEmpty(methodName))
+        {
+            //Perform the specify function on the animation end.
+            targetObj.SendMessage(methodName);
+        }
+
+        AnimationList[num2].SetActive(false);
+    }
+
+
+}
