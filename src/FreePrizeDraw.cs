@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 
-public class FreePrizeDraw
+namespace FreePrizeDraw
 {
     public static class ToolMethods
     {

@@ -1,0 +1,7 @@
+public class AchievementConfig
+{
+	public string _id;
+	public string AchievementId;
+	public int Number;
+	public string RoleId;
+}

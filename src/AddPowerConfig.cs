@@ -1,0 +1,5 @@
+public class AddPowerConfig
+{
+	public int PowerNum;
+	public string RoleID;
+}

@@ -1,0 +1,5 @@
+public class CostInfoConfig
+{
+	public string EntityID;
+	public string RoleID;
+}

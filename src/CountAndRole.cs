@@ -1,0 +1,5 @@
+public class CountAndRole
+{
+	public string countName;
+	public string roleID;
+}

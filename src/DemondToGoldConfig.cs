@@ -1,0 +1,6 @@
+public class DemondToGoldConfig
+{
+	public int DemondNum;
+	public int GoldNum;
+	public string RoleId;
+}

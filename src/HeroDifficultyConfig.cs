@@ -1,0 +1,4 @@
+public class HeroDifficultyConfig
+{
+	public string _id;
+}

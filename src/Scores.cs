@@ -1,0 +1,5 @@
+public class Scores
+{
+	public int LoseScore;
+	public int WinScore;
+}

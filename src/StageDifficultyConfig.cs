@@ -1,0 +1,4 @@
+public class StageDifficultyConfig
+{
+	public string _id;
+}

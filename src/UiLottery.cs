@@ -1,0 +1,6 @@
+public class UiLottery
+{
+	public string ID;
+	public string Number;
+	public string Probability;
+}

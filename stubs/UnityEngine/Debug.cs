@@ -1,0 +1,34 @@
+// Stand-in for the Unity engine's Debug: messages go to EngineHost.Logs (and the console when
+// EngineHost.EchoLog is set).
+namespace UnityEngine
+{
+	public class Debug
+	{
+		static void Write(string kind, object message)
+		{
+			string line = kind + message;
+			EngineHost.Logs.Add(line);
+			if (EngineHost.EchoLog) System.Console.WriteLine(line);
+		}
+
+		public static void Log(object message)
+		{
+			Write("", message);
+		}
+
+		public static void LogError(object message)
+		{
+			Write("Error: ", message);
+		}
+
+		public static void LogWarning(object message)
+		{
+			Write("Warning: ", message);
+		}
+
+		public static void LogWarning(object message, Object context)
+		{
+			Write("Warning: ", message);
+		}
+	}
+}

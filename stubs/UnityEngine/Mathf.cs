@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine's Mathf.
+namespace UnityEngine
+{
+	public struct Mathf
+	{
+		public static float Abs(float f)
+		{
+			return System.Math.Abs(f);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine's RuntimePlatform.
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		LinuxPlayer,
+		Android,
+		IPhonePlayer,
+		OSXEditor
+	}
+}
