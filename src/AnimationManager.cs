@@ -18,15 +18,15 @@ public class AnimationManager : MonoBehaviour
     //Play the specify animation and remember it, so it can be hidden again when it completes.
     public void PlayAnimation(int num)
     {
-        // Scale is aspect ratio × 2/3. 1920×1080 gives about 1.19, and a 3:2 screen gives 1.
-        float i = (float)Screen.width / (float)Screen.height * 2f / 3f;
-        AnimationList[num].transform.localScale = new Vector3(i, i, 1);
-
-        if (num - 1 > AnimationList.Length)
+        if (num < 0 || num >= AnimationList.Length)
         {
             print("Animation don't  exist");
             return;
         }
+
+        // Scale is aspect ratio × 2/3. 1920×1080 gives about 1.19, and a 3:2 screen gives 1.
+        float i = (float)Screen.width / (float)Screen.height * 2f / 3f;
+        AnimationList[num].transform.localScale = new Vector3(i, i, 1);
 
         AnimationList[num].SetActive(true);
         // Only the last played entry is remembered, so AnimationEnd hides only that one.

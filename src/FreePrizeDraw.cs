@@ -81,7 +81,7 @@ namespace FreePrizeDraw
             //当Int64的高32位相同时，
             if (resultHigh == minMax)
             {
-                resultLow = random.Next(Math.Min(minMin, maxMin), Math.Max(minMin, maxMin));
+                resultLow = random.Next(Math.Min(minMin, maxMin), Math.Max(minMin, maxMin) + 1);
             }
             else
             {

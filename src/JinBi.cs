@@ -164,9 +164,8 @@ public class JinBi : MonoBehaviour {
 	private void Setup()
     {
 		// Rows are consumed in order and spawned when within 500 units ahead of Pos_Ren_X. The
-		// loop stops at the first row that is too far, so the rows must be sorted by x. The loop
-		// starts at JinBi_Load_Num+1, which means row 0 is never spawned.
-		for (int i=JinBi_Load_Num+1; i<mXmlNodeList.Count; i++) {
+		// loop stops at the first row that is too far, so the rows must be sorted by x.
+		for (int i=JinBi_Load_Num; i<mXmlNodeList.Count; i++) {
 			JinBi_Pos_X = mXmlNode.GetValue("ROOT>0>table>"+i+">@x");
 			// Rows already behind the runner still pass this test and are spawned at once.
 			if(float.Parse(JinBi_Pos_X)-Pos_Ren_X<=JuLi_ShuaXin*5){

@@ -478,7 +478,7 @@ public class gameStartUI : MonoBehaviour {
 		}
 		
 		string mAction = string.Empty;
-		if(Convert.ToInt32(Global.CurrentRole.maxAction) > 20 && Convert.ToInt32(Global.CurrentRole.maxAction) < 50)
+		if(Convert.ToInt32(Global.CurrentRole.maxAction) >= 20 && Convert.ToInt32(Global.CurrentRole.maxAction) < 50)
 		{
 			mAction = "20";
 		}else if(Convert.ToInt32(Global.CurrentRole.maxAction) >= 50 && Convert.ToInt32(Global.CurrentRole.maxAction) < 100)
@@ -619,7 +619,6 @@ public class gameStartUI : MonoBehaviour {
 			Global.beginChallenge.EndScore = Convert.ToInt32(Global.distance);
 		}
 		myGlobalMethod.ChallengeResult(Global.beginChallenge,ChallengeResultCallback);
-		Global.CurrentRole.money += Global.playingGlod;
 	}
 
 	private void ChallengeResultCallback(Role mRole)
@@ -627,6 +626,7 @@ public class gameStartUI : MonoBehaviour {
 		if(Global.CurrentRole.owner.Equals(mRole.owner))
 		{
 			Global.CurrentRole = mRole;
+			Global.CurrentRole.money += Global.playingGlod;
 			SaveGoldConfig mSaveGoldConfig = new SaveGoldConfig();
 			mSaveGoldConfig.Num = Global.CurrentRole.money;
 			mSaveGoldConfig.RoleId = Global.CurrentRole._id;
@@ -801,6 +801,7 @@ public class gameStartUI : MonoBehaviour {
 	
 	private void completeNoLevel()
 	{
+		lastLevel = true;
 		switch (Global.noLevel)
         {
 			case 2:

@@ -246,25 +246,25 @@ public class gameStart_001_Win_Scoring : MonoBehaviour
                 else if (Global.noLevel < Global.strLevels.Length)
                 {
                     Global.noLevel++;
-                    // Maps the new noLevel to a group number: 0–2 is 1, 3–4 is 2, 5–7 is 3, 8–10
-                    // is 4 and 11–13 is 5.
+                    // Maps the new noLevel to a group number: 0–2 is 1, 3–5 is 2, 6–8 is 3, 9–11
+                    // is 4 and 12–14 is 5.
                     if (Global.noLevel >= 0 && Global.noLevel < 3)
                     {
                         Global.levels = 1;
                     }
-                    else if (Global.noLevel >= 3 && Global.noLevel < 5)
+                    else if (Global.noLevel >= 3 && Global.noLevel < 6)
                     {
                         Global.levels = 2;
                     }
-                    else if (Global.noLevel >= 5 && Global.noLevel < 8)
+                    else if (Global.noLevel >= 6 && Global.noLevel < 9)
                     {
                         Global.levels = 3;
                     }
-                    else if (Global.noLevel >= 8 && Global.noLevel < 11)
+                    else if (Global.noLevel >= 9 && Global.noLevel < 12)
                     {
                         Global.levels = 4;
                     }
-                    else if (Global.noLevel >= 11 && Global.noLevel < 14)
+                    else if (Global.noLevel >= 12 && Global.noLevel < 15)
                     {
                         Global.levels = 5;
                     }

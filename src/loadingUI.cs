@@ -445,9 +445,8 @@ public class loadingUI : MonoBehaviour {
                     string giftpriceStr = document.GetValue("ROOT>0>table>" + i + ">@price");
                     string ydmm_id = document.GetValue("ROOT>0>table>" + i + ">@ydmmId");
                     string giftEquipStr = document.GetValue("ROOT>0>table>" + i + ">@equips");
-                    // Equips always starts as an empty list; the equips attribute is read but not
-                    // parsed.
-                    List<int> hallNum = new List<int>();
+                    // Equips holds the fashion ids of the comma-separated equips attribute.
+                    List<int> hallNum = string.IsNullOrEmpty(giftEquipStr) ? new List<int>() : giftEquipStr.Split(',').Select(e => Convert.ToInt32(e)).ToList();
 
                     UiGift mUiGift = new UiGift
                     {

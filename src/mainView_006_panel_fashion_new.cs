@@ -191,12 +191,12 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
 	}
 	void ClickRightBtn(GameObject go)
 	{
-		Vector2 dele = new Vector2 (-5f, 0);
+		Vector2 dele = new Vector2 (0, 5f);
 		MovePanel (dele, 0.2f, 3);
 	}
 	void ClickLeftBtn(GameObject go)
 	{
-		Vector2 dele = new Vector2 (5f, 0);
+		Vector2 dele = new Vector2 (0, -5f);
 		MovePanel (dele, 0.2f, 3);
 	}
 	void TakeFashion()

@@ -9,7 +9,7 @@ public class mainView_007_panel_scene : MonoBehaviour {
 	/// </summary>
 	public GameObject btnSceneBack;
 
-	GameObject mainViewShopWindows;
+	public GameObject mainViewShopWindows;
 	Transform contentsTransform;
 
 	void Awake()

@@ -97,6 +97,7 @@ public class playerPrefab : MonoBehaviour
 	{
 		AudioController.Play("24001");
 		
+        Global.beginChallenge = Global.CurrentRole.CompleteChallengeList[challengeId];
         Global.challengeRoleId = challengeId;
 		if(Global.CurrentRole.AcceptedChallengeList.ContainsKey(challengeId))
         {

@@ -45,7 +45,7 @@ public class requestNewProfab : MonoBehaviour
     void InitializeLabels()
     {
         // If the name is not a key of CompleteChallengeList, this throws. Global.beginChallenge is
-        // shared, and ClickAccept sends whatever it holds.
+        // shared, so ClickAccept takes this row's own challenge again.
         Global.beginChallenge = Global.CurrentRole.CompleteChallengeList[challengeId];
 
         // The current player can be either side of the challenge. "My" labels always show the
@@ -104,6 +104,7 @@ public class requestNewProfab : MonoBehaviour
 
         isClicking = true;
 
+        Global.beginChallenge = Global.CurrentRole.CompleteChallengeList[challengeId];
         mGlobalMethod.AcceptChallenge(Global.beginChallenge, AcceptChallengeCallback);
     }
 

@@ -146,8 +146,8 @@ public class updatePower : MonoBehaviour {
 	
 	// 进入游戏的时候运算
 	public void SetPower(){
-		// Minutes is only the 0–59 minute part of the gap. An absence of 2 h 35 min gives 35.
-		int min = System.DateTime.Now.Subtract(oldDateTime).Minutes;
+		// The whole minutes of the gap: an absence of 2 h 35 min gives 155.
+		int min = (int)System.DateTime.Now.Subtract(oldDateTime).TotalMinutes;
 		if(min<10){
 				if(Global.CurrentRole.power>=15){
 						startState=false;

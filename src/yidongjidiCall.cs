@@ -30,6 +30,6 @@ public class yidongjidiCall : SDKCall
 		}
 		// An unknown name throws KeyNotFoundException here.
 		string payCode = shopdict[name];
-
+		callSdkApi("pay", new object[] {payCode, isFixPrice});
 	}
 }
