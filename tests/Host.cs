@@ -1,5 +1,7 @@
-// Test helpers: one server stand-in for the whole run on a free loopback port serving data/, and a
-// new process (engine and game state) for each test; the engine is static, so tests run one at a time.
+// Test helpers: one server stand-in for the whole run on a free loopback port serving data/, a new
+// process (engine and game state) for each test, and the few steps a scene file or a player takes:
+// build an object, click it, run frames until something shows. The engine is static, so tests run
+// one at a time.
 using System;
 using UnityEngine;
 using Xunit;
@@ -25,8 +27,49 @@ public static class Host
 		Global.ServerUrl = mUrl;
 	}
 
+	// A new player signed in through the startup scene: the catalogs are read from data/, the role
+	// is stored on the server and Global.CurrentRole holds it. The startup scene is gone again.
+	public static string SignIn()
+	{
+		Start();
+		string name = NewName();
+		Startup.Run(name, s => { });
+		EngineHost.Step();
+		EngineHost.LastLevel = null;
+		EngineHost.Logs.Clear();
+		return name;
+	}
+
 	public static string NewName()
 	{
 		return "t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+	}
+
+	// An object as a scene file holds it: a root starts inactive (the test sets its scripts' fields,
+	// then activates it), a child is active under its parent.
+	public static GameObject Make(string name, Transform parent = null)
+	{
+		GameObject go = new GameObject(name);
+		if (parent == null) go.SetActive(false);
+		else go.transform.parent = parent;
+		return go;
+	}
+
+	public static T Make<T>(string name, Transform parent = null) where T : Component
+	{
+		return Make(name, parent).AddComponent<T>();
+	}
+
+	// A tap as NGUI's camera sends it, then one frame.
+	public static void Click(GameObject go)
+	{
+		go.SendMessage("OnClick");
+		EngineHost.Step();
+	}
+
+	// Runs frames until the condition holds; fails with the engine's log otherwise.
+	public static void RunUntil(Func<bool> condition, int maxFrames = 3000)
+	{
+		Assert.True(EngineHost.RunUntil(condition, maxFrames), "timed out; log:\n" + string.Join("\n", EngineHost.Logs));
 	}
 }
