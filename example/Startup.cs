@@ -3,22 +3,29 @@
 // name taken) and Yes clicked, until the game asks for its next scene.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
 public static class Startup
 {
-	// A new process: no scene, the game's lists and roles empty as they start; PlayerPrefs stay on the device.
+	static Dictionary<FieldInfo, object> mGlobalAtStart;
+
+	// A new process: no scene, Global as the game starts with it; PlayerPrefs stay on the device.
 	public static void NewProcess()
 	{
 		EngineHost.Reset(true);
-		foreach (FieldInfo field in typeof(Global).GetFields(BindingFlags.Static | BindingFlags.Public))
+		if (mGlobalAtStart == null)
 		{
-			if (typeof(ICollection).IsAssignableFrom(field.FieldType) && !field.FieldType.IsArray)
-				field.SetValue(null, Activator.CreateInstance(field.FieldType));
+			mGlobalAtStart = new Dictionary<FieldInfo, object>();
+			foreach (FieldInfo field in typeof(Global).GetFields(BindingFlags.Static | BindingFlags.Public))
+				mGlobalAtStart[field] = field.GetValue(null);
 		}
-		Global.CurrentRole = new Role();
-		Global.myUser = new User();
+		foreach (KeyValuePair<FieldInfo, object> field in mGlobalAtStart)
+		{
+			bool made = field.Value is ICollection && !(field.Value is Array) || field.Value is Role || field.Value is User;
+			field.Key.SetValue(null, made ? Activator.CreateInstance(field.Key.FieldType) : field.Value);
+		}
 		WindowConstans.windowList.Clear();
 	}
 

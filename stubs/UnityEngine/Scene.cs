@@ -282,7 +282,7 @@ namespace UnityEngine
 			if (value is Array)
 			{
 				Array array = (Array)((Array)value).Clone();
-				for (int i = 0; i < array.Length; i++) array.SetValue(Remap(array.GetValue(i), map), i);
+				for (int i = 0; i < array.Length && array.Rank == 1; i++) array.SetValue(Remap(array.GetValue(i), map), i);
 				return array;
 			}
 			if (value is IList && value.GetType().IsGenericType)
