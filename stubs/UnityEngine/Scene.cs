@@ -31,11 +31,14 @@ namespace UnityEngine
 			mFrame = 0;
 		}
 
+		// A script without a parameterless constructor is made without one, but enabled as any component.
 		internal static Component Create(Type type)
 		{
-			return (Component)(type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-				? Activator.CreateInstance(type, true)
-				: RuntimeHelpers.GetUninitializedObject(type));
+			if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+				return (Component)Activator.CreateInstance(type, true);
+			Component made = (Component)RuntimeHelpers.GetUninitializedObject(type);
+			if (made is Behaviour) ((Behaviour)made).mEnabled = true;
+			return made;
 		}
 
 		// Runs Awake, OnEnable and OnDisable for every behaviour under go whose state changed.

@@ -1,10 +1,10 @@
 // Stand-in for the Unity engine's WWW: file:// URLs read the file, http:// URLs make a real request
-// (a POST when given a body) on a background task. Coroutines that yield it wait until isDone.
+// (a POST when given a body) on a thread of its own. Coroutines that yield it wait until isDone.
 using System;
 using System.IO;
 using System.Net.Http;
 using System.Text;
-using System.Threading.Tasks;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -33,23 +33,25 @@ namespace UnityEngine
 				mDone = true;
 				return;
 			}
-			Task.Run(() => Fetch(url, postData));
+			Thread thread = new Thread(() => Fetch(url, postData));
+			thread.IsBackground = true;
+			thread.Start();
 		}
 
-		async Task Fetch(string url, byte[] postData)
+		void Fetch(string url, byte[] postData)
 		{
 			try
 			{
 				HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
 				if (postData != null) request.Content = new ByteArrayContent(postData);
-				using (HttpResponseMessage response = await mClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead))
+				using (HttpResponseMessage response = mClient.Send(request, HttpCompletionOption.ResponseHeadersRead))
 				{
 					long total = response.Content.Headers.ContentLength ?? 0;
 					MemoryStream body = new MemoryStream();
-					Stream stream = await response.Content.ReadAsStreamAsync();
+					Stream stream = response.Content.ReadAsStream();
 					byte[] buffer = new byte[4096];
 					int read;
-					while ((read = await stream.ReadAsync(buffer, 0, buffer.Length)) > 0)
+					while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
 					{
 						body.Write(buffer, 0, read);
 						if (total > 0) mProgress = (float)body.Length / total;
