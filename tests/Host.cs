@@ -60,6 +60,19 @@ public static class Host
 		return Make(name, parent).AddComponent<T>();
 	}
 
+	// The runner as a level scene holds it: "Ren" with its run scripts and skeletons "Ren0".."Ren3".
+	public static Parkour Ren(Transform parent = null)
+	{
+		GameObject ren = Make("Ren", parent);
+		ren.AddComponent<Rigidbody>();
+		ren.AddComponent<BoxCollider>();
+		ren.AddComponent<KongZhi>();
+		ren.AddComponent<RenDongZuo>();
+		ren.AddComponent<ZhuangBei>();
+		for (int i = 0; i < 4; i++) Make<SkeletonAnimation>("Ren" + i, ren.transform).gameObject.AddComponent<AnimalTest>();
+		return ren.AddComponent<Parkour>();
+	}
+
 	// A tap as NGUI's camera sends it, then one frame.
 	public static void Click(GameObject go)
 	{

@@ -33,16 +33,7 @@ public class LevelTests
 			Host.Make<Renderer>("BiXue").gameObject.SetActive(true);
 			Host.Make("Camera").SetActive(true);
 			Host.Make<Camera>("Camera2").gameObject.SetActive(true);
-			GameObject ren = Host.Make("Ren");
-			ren.AddComponent<Rigidbody>();
-			ren.AddComponent<BoxCollider>();
-			ren.AddComponent<KongZhi>();
-			ren.AddComponent<RenDongZuo>();
-			ren.AddComponent<ZhuangBei>();
-			ren.AddComponent<Parkour>();
-			for (int i = 0; i < 4; i++)
-				Host.Make<SkeletonAnimation>("Ren" + i, ren.transform).gameObject.AddComponent<AnimalTest>();
-			ren.SetActive(true);
+			Host.Ren().gameObject.SetActive(true);
 			if (coins == null) return;
 			Host.Make("DaoJu").SetActive(true);
 			JinBi jinBi = Host.Make<JinBi>("JinBi");

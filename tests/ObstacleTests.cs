@@ -92,15 +92,9 @@ public class ObstacleTests
 		EffectAnimationManager effect = Host.Make<EffectAnimationManager>("AnimationItem002", level);
 		effect.Item = Host.Make<SkeletonAnimation>("ShanBi", effect.transform).gameObject;
 		effect.Item.SetActive(false);
-		GameObject ren = Host.Make("Ren", level);
-		ren.transform.position = new Vector3(0, y, 0);
-		ren.AddComponent<Rigidbody>();
-		ren.AddComponent<BoxCollider>();
-		ren.AddComponent<KongZhi>();
-		ren.AddComponent<RenDongZuo>();
-		ren.AddComponent<ZhuangBei>();
-		for (int i = 0; i < 4; i++) Animal("Ren" + i, ren.transform);
-		return ren.AddComponent<Parkour>();
+		Parkour par = Host.Ren(level);
+		par.transform.position = new Vector3(0, y, 0);
+		return par;
 	}
 
 	static SkeletonAnimation Animal(string name, Transform parent)
