@@ -50,11 +50,14 @@ public class DownloadUpdatePanelScript : MonoBehaviour
 		if (!File.Exists(localFile))
 		{
 			WWW www = new WWW(Global.BundleUrl + file);
-			while (!www.isDone)
+			// 进度条从空开始，每帧显示下载进度
+			if (progress != null) progress.sliderValue = 0;
+			do
 			{
-				if (progress != null) progress.sliderValue = www.progress;
 				yield return null;
+				if (progress != null) progress.sliderValue = www.progress;
 			}
+			while (!www.isDone);
 			if (!string.IsNullOrEmpty(www.error))
 			{
 				Debug.LogError(file + ": " + www.error);
