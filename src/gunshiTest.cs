@@ -14,6 +14,7 @@ public class gunshiTest : MonoBehaviour{
 	private GlobalMethod mGlobalMethod;
 	
 	void Awake(){
+		DontDestroyOnLoad(gameObject);
 		mGlobalMethod=GetComponent<GlobalMethod>();
 	}
 	

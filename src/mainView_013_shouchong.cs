@@ -43,6 +43,7 @@ public class mainView_013_shouchong : MonoBehaviour
         mGunshiTest.FinalSaveBuy();
         PlayerPrefs.SetString("Gift", PlayerPrefs.GetString("Gift") + MUiGift.Id);
         NGUITools.SetActive(GameObject.Find("mainView_013_shouchong"), false);
+        Application.LoadLevel("03mainView");
 
     }
     private void CostGiftCallback(Role mRole)

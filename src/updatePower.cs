@@ -15,6 +15,7 @@ public class updatePower : MonoBehaviour {
 	
 
 	void Start () {
+				DontDestroyOnLoad(gameObject);
 				gm = GetComponent<GlobalMethod> ();
 				apc = new AddPowerConfig ();
 

@@ -7,7 +7,7 @@ public class LevelTests
 {
 	// The game scene (014gameStart) with its HUD as its scene file holds it, and the level scene its Start
 	// asks for, built when the engine loads it (coins: JinBi's XML; no coins without). Nothing runs yet.
-	static gameStartUI Play(int noLevel, string coins = null)
+	internal static gameStartUI Play(int noLevel, string coins = null)
 	{
 		Global.noLevel = noLevel;
 		Global.levels = noLevel / 3 + 1;
@@ -41,10 +41,6 @@ public class LevelTests
 			jinBi.gameObject.SetActive(true);
 		};
 
-		GameObject camera = Host.Make("Main Camera2");
-		camera.AddComponent<GlobalMethod>();
-		camera.AddComponent<gunshiTest>();
-		camera.SetActive(true);
 		GameObject hud = Host.Make("UI_Script_Control");
 		hud.AddComponent<GlobalMethod>();
 		hud.AddComponent<StringToNumimage>().TargeTransform = Host.Make("Gold", hud.transform).transform;

@@ -25,9 +25,8 @@ public class MainViewTests
 		return w;
 	}
 
-	static mainviewUI MainView(GameObject day = null)
+	internal static mainviewUI MainView(GameObject day = null)
 	{
-		Host.Make("Main Camera2").AddComponent<gunshiTest>().gameObject.SetActive(true);
 		GameObject go = Host.Make("mainviewUI");
 		go.AddComponent<StringToNumimage>().TargeTransform = Host.Make("Gold", go.transform).transform;
 		mainviewUI ui = Window<mainviewUI>(go);
@@ -103,7 +102,6 @@ public class MainViewTests
 		string apk = Path.Combine(dir, "parkour1.apk");
 		File.Delete(Path.Combine(dir, "parkour1.u32"));
 		File.Delete(apk);
-		Host.Make("Main Camera2").AddComponent<gunshiTest>().gameObject.SetActive(true);
 		GameObject go = Host.Make("notiView");
 		mainView_011_noti noti = Window<mainView_011_noti>(go);
 		noti.MUiLabel = Host.Make<UILabel>("Label", go.transform);

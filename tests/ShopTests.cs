@@ -22,19 +22,10 @@ public class ShopTests
 		}
 	}
 
-	static void Camera()
-	{
-		GameObject cam = Host.Make("Main Camera2");
-		cam.AddComponent<GlobalMethod>();
-		cam.AddComponent<gunshiTest>();
-		cam.SetActive(true);
-	}
-
 	// The main view scene as its file holds it (already visited today, so no daily window), with
 	// the shop's five character layers in the shop bundle.
 	internal static mainviewUI MainView(GameObject fashionWindow = null)
 	{
-		Camera();
 		foreach (string layer in new[] { "HatAnimation", "TieAnimation", "ClothesAnimation", "ShoseAnimation", "UmbrellaAnimation" })
 		{
 			GameObject prefab = EngineHost.Prefab(layer);
@@ -128,12 +119,14 @@ public class ShopTests
 	public void FirstChargeGiftGrantsItsGoldAndFashionsOnlyWhenPaidAndMarksItsRowBought()
 	{
 		Host.SignIn();
-		mainviewUI ui = MainView();
+		gameStartUI level = LevelTests.Play(1);
 		GameObject win = Host.Make("mainView_013_shouchong");
 		win.AddComponent<GlobalMethod>();
 		mainView_013_shouchong gift = win.AddComponent<mainView_013_shouchong>();
 		Fill(gift);
-		win.SetActive(true);
+		level.ShouchongView = win;
+		EngineHost.Step();
+		level.ShowShouchong();
 		JObject role = Host.Server.GetRole(Global.CurrentRole._id);
 
 		Host.Click(gift.BuyBtn);
@@ -141,13 +134,15 @@ public class ShopTests
 		Assert.True(win.activeSelf);
 		Assert.Equal(5000, (int)role["money"]);
 		Assert.Empty((JObject)role["Entitys"]);
+		Assert.NotEqual("03mainView", EngineHost.LastLevel);
 
 		AndroidSide.Paid = true;
 		Host.Click(gift.BuyBtn);
-		Host.RunUntil(() => Digits(ui.transform) == "65000" && ((JObject)role["Entitys"]).Count == 2);
-		Assert.False(win.activeSelf);
+		Host.RunUntil(() => Global.CurrentRole.money == 65000 && Global.CurrentRole.Entitys.Count == 2);
+		Assert.Equal("03mainView", EngineHost.LastLevel);
 		Assert.Equal(65000, (int)role["money"]);
 		Assert.Equal(new[] { "10201", "10301" }, ((JObject)role["Entitys"]).Properties().Select(p => p.Name).OrderBy(n => n));
+		Assert.Equal(new[] { "10201", "10301" }, Global.CurrentRole.Entitys.Keys.OrderBy(n => n));
 
 		GiftManager row = GiftRow("g1001");
 		Assert.False(row.BuyBtn.GetComponent<UIImageButton>().isEnabled);
@@ -204,7 +199,6 @@ public class ShopTests
 	{
 		Host.SignIn();
 		Global.CurrentRole.Entitys["10107"] = "10107";
-		Camera();
 		GameObject go = Host.Make("Recommend");
 		go.AddComponent<GlobalMethod>();
 		Recommend panel = go.AddComponent<Recommend>();
