@@ -36,6 +36,7 @@ public class Parkour : MonoBehaviour
 	private EffectAnimationManager mShanBi;
 	private float mStartX;
 	private float mTime;
+	private string mDongZuo;							//上一帧的特殊动作
 
 	void Awake ()
 	{
@@ -55,7 +56,8 @@ public class Parkour : MonoBehaviour
 		mZhuangBei.YiFu_Type();
 		mZhuangBei.XieZi_Type();
 		mZhuangBei.YuSan_Type();
-		life = Global.power + lifeAddBonus;
+		life = Global.power;								//心数已含时装的生命加成
+		MoneyBonus = Global.goldBuff;
 		mStartX = transform.position.x;
 		pao_Play = true;
 	}
@@ -65,6 +67,9 @@ public class Parkour : MonoBehaviour
 		if (Global.isOver != 0)
 			return;
 		mKongZhi.ZanTing();
+		if (mDongZuo != null && TeShuDongZuo_Play == null)
+			pao_Play = true;							//特殊动作结束，重新开始跑
+		mDongZuo = TeShuDongZuo_Play;
 		if (pao_Play)
 		{
 			mRenDongZuo.DongZuo(0, "pao", 1, mZhuangBei.pifu(life));
@@ -115,7 +120,7 @@ public class Parkour : MonoBehaviour
 		else
 		{
 			gameStartUI.Init.DamageLife(1);
-			life--;
+			life = Global.power;
 		}
 	}
 
@@ -145,11 +150,11 @@ public class Parkour : MonoBehaviour
 		mKongZhi.pause();
 	}
 
-	//复活：一颗心，时间用完时加10秒
+	//复活：加一颗心，时间用完时加10秒
 	public void Resurgence ()
 	{
 		gameStartUI.Init.ReplyLife(1);
-		life = 1;
+		life = Global.power;
 		Collider_Ren.enabled = true;
 		TeShuDongZuo_Play = null;
 		if (Global.timer <= 0)

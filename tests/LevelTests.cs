@@ -226,6 +226,12 @@ public class LevelTests
 		Assert.False(ren.collider.enabled);
 		Assert.Equal(moves + 1, Global.ActionCompleteNum);
 		Host.RunUntil(() => ren.collider.enabled);
+		float x = Global.distance;
+		EngineHost.Step();
+		Assert.True(ren0.gameObject.activeSelf && !ren1.gameObject.activeSelf);
+		Assert.Equal("pao", ren0.animationName);
+		EngineHost.Step(5);
+		Assert.True(Global.distance > x);
 
 		ren.SendMessage("OnTriggerEnter", npc.collider);
 		EngineHost.Step(40);
@@ -249,6 +255,7 @@ public class LevelTests
 		Global.AnimationPrefabsInScene["0"] = EngineHost.Prefab("MaoZi07");
 		gameStartUI ui = Play(1, "<ROOT><table x=\"20\" y=\"0\"/><table x=\"250\" y=\"40\"/><table x=\"600\" y=\"40\"/></ROOT>");
 		Global.totalDistance = 1000;
+		Global.goldBuff = 20;
 		EngineHost.Step(3);
 		Transform daoJu = GameObject.Find("DaoJu").transform;
 		Transform ren = GameObject.Find("Ren").transform;
@@ -256,35 +263,41 @@ public class LevelTests
 		Assert.Equal(new[] { 0f, 40f }, coins());
 
 		Transform gold = ui.transform.FindChild("Gold");
-		Host.RunUntil(() => Digits(gold) == "5");
+		Host.RunUntil(() => Digits(gold) == "25");
 		Assert.True(GameObject.Find("AnimationItem000").transform.GetChild(0).gameObject.activeSelf);
 		Assert.Equal(new[] { 40f }, coins());
-		Host.RunUntil(() => Digits(gold) == "10");
+		Host.RunUntil(() => Digits(gold) == "50");
 		Assert.InRange(ren.position.x, 150, 250);
 
 		Host.RunUntil(() => ren.position.x > 650);
 		Assert.Equal(new[] { 40f }, coins());
-		Assert.Equal("10", Digits(gold));
+		Assert.Equal("50", Digits(gold));
 	}
 
 	[Fact]
 	public void LosingEveryHeartOpensReviveOncePayingRunsOnWithOneHeartAndRunningOutOfTimeEndsToo()
 	{
 		Host.SignIn();
+		Global.HaveFashions["1"] = Global.Fashions["10207"];
+		Global.AnimationPrefabsInScene["1"] = EngineHost.Prefab("LingDai07");
 		gameStartUI ui = Play(4);
 		Global.totalDistance = 100000;
+		Global.lifeBuff = 1;
 		Host.RunUntil(() => GameObject.Find("Ren") != null);
 		GameObject ren = GameObject.Find("Ren");
-		Host.RunUntil(() => ui.mLifeTransform.childCount == 3);
+		Parkour parkour = ren.GetComponent<Parkour>();
+		Host.RunUntil(() => ui.mLifeTransform.childCount == 4);
+		Assert.Equal(4, parkour.life);
 		Assert.Equal("Parkour2.4", EngineHost.LastLevel);
 		Assert.Equal(0, Count(ui.winCompleteTransform, "LoadingAnimation(Clone)"));
-		for (int hearts = 2; hearts >= 0; hearts--)
+		for (int hearts = 3; hearts >= 0; hearts--)
 		{
 			SkeletonAnimation heart = ui.mLifeTransform.FindChild(hearts + "_life").GetComponent<SkeletonAnimation>();
 			ren.SendMessage("OnTriggerEnter", Host.Make<BoxCollider>("LaJiTong"));
 			EngineHost.Step(15);
 			Assert.InRange(heart.skeleton.a, 0.01f, 0.99f);
 			Host.RunUntil(() => ui.mLifeTransform.childCount == hearts);
+			Assert.Equal(hearts, parkour.life);
 		}
 		Assert.Equal(-1, Global.isOver);
 		Assert.Equal(Vector3.zero, ren.rigidbody.velocity);
@@ -297,6 +310,7 @@ public class LevelTests
 		EngineHost.Step(2);
 		Assert.Equal(0, Global.isOver);
 		Assert.Equal(1, ui.mLifeTransform.childCount);
+		Assert.Equal(1, parkour.life);
 		Assert.Equal(0, Count(ui.panelTransform, "gameStart_002_Win_Resurgence(Clone)"));
 		Assert.True(ren.rigidbody.velocity.x > 0);
 
@@ -308,6 +322,8 @@ public class LevelTests
 		EngineHost.Step(2);
 		Assert.Equal(0, Global.isOver);
 		Assert.InRange(Global.timer, 9, 10);
+		Assert.Equal(2, ui.mLifeTransform.childCount);
+		Assert.Equal(2, parkour.life);
 	}
 
 	[Fact]
