@@ -18,7 +18,7 @@ public class AnimationManager : MonoBehaviour
     //Play the specify animation and remember it, so it can be hidden again when it completes.
     public void PlayAnimation(int num)
     {
-        if (num < 0 || num >= AnimationList.Length)
+        if (num >= AnimationList.Length)
         {
             print("Animation don't  exist");
             return;

@@ -157,6 +157,8 @@ public class SocialTests
 		Global.TenRoles[rival._id] = rival;
 		me.WaitForAcceptChallenge[rival._id] = rival._id;
 		JObject stored = (JObject)Host.Server.GetRole(me._id)["CompleteChallengeList"];
+		stored["draw"] = JObject.FromObject(new ChallengeOp { BeginId = rival._id, EndId = me._id, BeginScore = 400, EndScore = 400, State = 2 });
+		stored["expired"] = JObject.FromObject(new ChallengeOp { BeginId = rival._id, EndId = me._id, EndScore = 1 });
 		stored["c"] = JObject.FromObject(new ChallengeOp { BeginId = rival._id, EndId = me._id });
 		GameObject played = EngineHost.Prefab("Played");
 		Host.Make<UILabel>("004_label_playname", played.transform);
@@ -185,7 +187,7 @@ public class SocialTests
 
 		Host.Click(no);
 		Host.RunUntil(() => !row);
-		Assert.Empty(stored);
+		Assert.Equal(new[] { "draw", "expired" }, stored.Properties().Select(p => p.Name));
 	}
 
 	[Fact]

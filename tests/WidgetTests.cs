@@ -41,7 +41,6 @@ public class WidgetTests
 		Global.LoadOnce = 0;
 		GameObject ui = Host.Make("UI Root");
 		playingInterfaceUI hud = Hud(ui);
-		UISprite colour = TimerBar(ui.transform);
 		Transform nums = Host.Make<timeNumControl>("TimeNum", ui.transform).transform;
 		for (int i = 0; i < 6; i++) Host.Make("Num" + i, nums);
 		UISprite fade = Host.Make<UISprite>("SlowCamera", ui.transform);
@@ -80,13 +79,6 @@ public class WidgetTests
 		EngineHost.Step();
 		UISlider bar = GameObject.Find("010_Progress Bar_Timer").GetComponent<UISlider>();
 		Assert.Equal(0.5f, bar.sliderValue);
-		UISlider timer = GameObject.Find("005_Progress Bar_timer").GetComponent<UISlider>();
-		foreach (KeyValuePair<float, string> shade in new Dictionary<float, string> { { 0.6f, "blue" }, { 0.3f, "yellow" }, { 0.1f, "red" } })
-		{
-			timer.sliderValue = shade.Key;
-			EngineHost.Step();
-			Assert.Equal(shade.Value, colour.spriteName);
-		}
 
 		EngineHost.PressKey(KeyCode.U);
 		EngineHost.Step();

@@ -55,13 +55,10 @@ namespace GameServer
 				case "GetTenRoles": result = GetTenRoles(); break;
 				case "GetFriends":
 				case "GetChallengeFriends": result = Others((string)(data["roleID"] ?? data["_id"])); break;
-				case "Shop": result = new JArray(); break;
 				case "Challenge": result = Challenge((JObject)data); break;
 				case "AcceptChallenge": result = AcceptChallenge((JObject)data); break;
 				case "RefuseChallenge": result = RefuseChallenge((JObject)data); break;
 				case "ChallengeResult": result = ChallengeResult((JObject)data); break;
-				case "MonLevelData":
-				case "Lineup": result = data; break;
 				default: return null;
 			}
 			return result.ToString(Formatting.None);
@@ -238,13 +235,15 @@ namespace GameServer
 			return 1;
 		}
 
-		// The refusing side (EndId) drops the challenge, named by its id or by its BeginId.
+		// The refusing side (EndId) drops the challenge named by its id, or else the first pending,
+		// unplayed one from the rival its BeginId names.
 		private JToken RefuseChallenge(JObject op)
 		{
 			JObject list = (JObject)Role((string)op["EndId"])["CompleteChallengeList"];
-			foreach (JProperty p in list.Properties().ToList())
-				if (p.Name == (string)op["BeginId"] || Same(p.Value, op))
-					p.Remove();
+			JProperty refused = list.Property((string)op["BeginId"]) ?? list.Properties().FirstOrDefault(p => Same(p.Value, op)
+				&& ((int?)p.Value["State"] ?? 0) != 2 && ((int?)p.Value["BeginScore"] ?? 0) == 0 && ((int?)p.Value["EndScore"] ?? 0) == 0);
+			if (refused != null)
+				refused.Remove();
 			return 1;
 		}
 

@@ -56,13 +56,9 @@ namespace Spine
 			}
 		}
 
-		// Poses the skeleton; a higher track overrides a lower one.
+		// Poses the skeleton; without the art there is nothing to pose.
 		public void Apply(Skeleton skeleton)
 		{
-			foreach (TrackEntry entry in mTracks)
-			{
-				if (entry != null) skeleton.mPose = entry.Animation.Name;
-			}
 		}
 	}
 }
