@@ -13,9 +13,5 @@ namespace Spine
 		public void SetToSetupPose()
 		{
 		}
-
-		internal void Update(float delta)
-		{
-		}
 	}
 }

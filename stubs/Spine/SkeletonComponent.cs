@@ -25,8 +25,8 @@ public class SkeletonComponent : MonoBehaviour
 		skeleton = new Skeleton();
 	}
 
+	// Without the art the skeleton has nothing to update; SkeletonAnimation advances its state.
 	public virtual void UpdateSkeleton(float deltaTime)
 	{
-		skeleton.Update(deltaTime);
 	}
 }
