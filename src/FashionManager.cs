@@ -21,7 +21,6 @@ public class FashionManager : MonoBehaviour
     {
         get
         {
-            instance = new FashionManager();
             return instance;
         }
     }
@@ -63,6 +62,7 @@ public class FashionManager : MonoBehaviour
 
     void Awake()
     {
+        instance = this;
         chooseGameObject = chooseUiSprite.gameObject;
         mStringToNumimage = transform.GetComponent<StringToNumimage>();
         itemGameObject = itemUiSprite.gameObject;
@@ -207,7 +207,7 @@ public class FashionManager : MonoBehaviour
             {
                 int[] buff = new int[4];
                 SetBuff(buff, true);
-                bool status = Global.CurrentRole.HoldEntitys[MUiFashion.Type].Contains(MUiFashion.ID);
+                bool status = Global.CurrentRole.HoldEntitys[MUiFashion.Type].Equals(MUiFashion.ID);
                 if (status)
                 {
                     Global.CurrentRole.HoldEntitys.Remove(MUiFashion.Type);
@@ -433,6 +433,11 @@ public class FashionManager : MonoBehaviour
         WWW www = new WWW(filePath);
         yield return www;
 
+        if (www.assetBundle == null)
+        {
+            Debug.LogError(www.error);
+            yield break;
+        }
         if (www.assetBundle.mainAsset == null)
         {
             Debug.LogError(" main asset is null");
@@ -443,8 +448,10 @@ public class FashionManager : MonoBehaviour
         {
             Debug.LogError("is null");
         }
-
-        Global.AnimationPrefabsInScene.Add(MUiFashion.Type, mGameObject);
+        else
+        {
+            Global.AnimationPrefabsInScene[MUiFashion.Type] = mGameObject;
+        }
 
         www.assetBundle.Unload(false);
     }

@@ -6,7 +6,7 @@ public class GiftManager : MonoBehaviour
     private gunshiTest mGunshiTest;
     private GlobalMethod mGlobalMethod;
     //该UI文件
-    public UiGift MUiGift;
+    public UiGift MUiGift = new UiGift();
     public StringToNumimage[] StringToNumimages;
     //购买按钮
     public GameObject BuyBtn;
@@ -185,6 +185,11 @@ public class GiftManager : MonoBehaviour
         WWW www = new WWW(filePath);
         yield return www;
 
+        if (www.assetBundle == null)
+        {
+            Debug.LogError(www.error);
+            yield break;
+        }
         if (www.assetBundle.mainAsset == null)
         {
             Debug.LogError(" main asset is null");
@@ -195,8 +200,10 @@ public class GiftManager : MonoBehaviour
         {
             Debug.LogError("is null");
         }
-
-        Global.AnimationPrefabsInScene.Add(MUiFashion.Type, mGameObject);
+        else
+        {
+            Global.AnimationPrefabsInScene[MUiFashion.Type] = mGameObject;
+        }
 
         www.assetBundle.Unload(false);
     }

@@ -202,8 +202,7 @@ public class Recommend : MonoBehaviour
 
 	void LoadSceneAction()
 	{
-		// Skips slots that already hold a prefab, since Add in openLevel throws on a duplicate
-		// key.
+		// Skips slots that already hold a prefab.
 		if(Global.AnimationPrefabsInScene.ContainsKey(mUIFashion.Type))
 			return;
 		AddFashionGO(mUIFashion.AssetBundleName);
@@ -215,8 +214,8 @@ public class Recommend : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stores the main asset even when it is null after logging. Unload(false) frees the bundle but
-	/// keeps the loaded prefab.
+	/// Stores the main asset only when it is a GameObject, and logs otherwise. Unload(false) frees the
+	/// bundle but keeps the loaded prefab.
 	/// </summary>
 	IEnumerator openLevel(string FileName)
 	{
@@ -224,6 +223,11 @@ public class Recommend : MonoBehaviour
 		
 		WWW  www=new WWW(filePath);
 		yield return www;
+		if (www.assetBundle == null)
+		{
+			Debug.LogError(www.error);
+			yield break;
+		}
 		if(www.assetBundle.mainAsset==null)
 		{
 			Debug.LogError(" main asset is null");
@@ -233,7 +237,10 @@ public class Recommend : MonoBehaviour
 		{
 			Debug.LogError("is null");
 		}
-		Global.AnimationPrefabsInScene.Add(mUIFashion.Type,mGameObject);
+		else
+		{
+			Global.AnimationPrefabsInScene[mUIFashion.Type] = mGameObject;
+		}
 		
 		
 		www.assetBundle.Unload(false);

@@ -109,6 +109,11 @@ public class mainView_013_shouchong : MonoBehaviour
         string filePath = FileLocalPath() + FileName;
         WWW www = new WWW(filePath);
         yield return www;
+        if (www.assetBundle == null)
+        {
+            Debug.LogError(www.error);
+            yield break;
+        }
         if (www.assetBundle.mainAsset == null)
         {
             Debug.LogError(" main asset is null");
@@ -119,8 +124,10 @@ public class mainView_013_shouchong : MonoBehaviour
         {
             Debug.LogError("is null");
         }
-
-        Global.AnimationPrefabsInScene.Add(MUiFashion.Type, mGameObject);
+        else
+        {
+            Global.AnimationPrefabsInScene[MUiFashion.Type] = mGameObject;
+        }
         www.assetBundle.Unload(false);
 
     }

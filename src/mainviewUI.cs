@@ -79,7 +79,7 @@ public class mainviewUI : MonoBehaviour
         {
             int loginDays = PlayerPrefs.GetInt("continuous");
             int day = System.DateTime.Now.DayOfYear - lastLogin;
-            if (day == 1)
+            if (day == 1 || System.DateTime.Now.AddDays(-1).DayOfYear == lastLogin)
             {
                 PlayerPrefs.SetInt("continuous", ++loginDays);
             }

@@ -50,8 +50,9 @@ public class requestPrefab : MonoBehaviour {
 
 	void BtnYes(GameObject mGameObject)
 	{
-		// Needs power above zero and a positive GetChallengeTime. Otherwise the tap does nothing.
-		if(Global.CurrentRole.power>0 )
+		// Needs power above zero, a positive GetChallengeTime and a challenge not yet accepted.
+		// Otherwise the tap does nothing.
+		if(Global.CurrentRole.power>0 && !Global.CurrentRole.AcceptedChallengeList.ContainsKey(challengeId))
 		{
 			if(System.Convert.ToInt32(Global.CurrentRole.GetChallengeTime)>0)
 			{}
@@ -120,8 +121,8 @@ public class requestPrefab : MonoBehaviour {
 
 			targetGrid.repositionNow=true;
 
-			// Add throws if the id is already accepted. The stored value is the count followed by
-			// the id: with 2 entries and id "abc" it is "2abc".
+			// The stored value is the count followed by the id: with 2 entries and id "abc" it is
+			// "2abc".
 			Global.CurrentRole.AcceptedChallengeList.Add(challengeId,Global.CurrentRole.AcceptedChallengeList.Count + challengeId);
 		
 			Global.CurrentRole.WaitForAcceptChallenge.Remove(challengeId);

@@ -184,6 +184,8 @@ public class SocialTests
 		Assert.Equal(rival.name, shown.FindChild("005_label_challengename").GetComponent<UILabel>().text);
 		Assert.Equal("0" + rival._id, me.AcceptedChallengeList[rival._id]);
 		Assert.Empty(me.WaitForAcceptChallenge);
+		Host.Click(yes);
+		Assert.Equal(1, grid.transform.childCount);
 
 		Host.Click(no);
 		Host.RunUntil(() => !row);
