@@ -35,8 +35,8 @@ public class EffectAnimationManager : MonoBehaviour {
 
 	public void Play(int lc)
 	{
-		// _count is not reset here, so a lower LoopCount than the completions already counted is
-		// never reached.
+		// Counting starts again for the new LoopCount.
+		_count = 0;
 		LoopCount = lc;
 		Item.SetActive(true);	
 		_skeletonAnimation.timeScale = TimeScale;	

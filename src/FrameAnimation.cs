@@ -27,6 +27,7 @@ public class FrameAnimation : MonoBehaviour
     private void Start()
     {
         mUiSprite.enabled = true;
+        num = starIndex;
         lastTime = Time.realtimeSinceStartup;
     }
 

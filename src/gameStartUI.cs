@@ -830,9 +830,11 @@ public class gameStartUI : MonoBehaviour {
 		UIGrid ugrid=lifeContainer.GetComponent<UIGrid>();
 		for(int ii=0;ii<i;ii++)
 		{
-			mmObj=lifeContainer.FindChild((lifeContainer.childCount-ii-1)+"_life").gameObject;
+			mmObj=lifeContainer.FindChild((lifeContainer.childCount-1)+"_life").gameObject;
+			// 渐隐的生命图标立即移出容器，使容器子物体数与power一致
+			mmObj.transform.parent=lifeContainer.parent;
 			mSkeletonAnimation=mmObj.GetComponent<SkeletonAnimation>();
-			iTween.ValueTo(gameObject,iTween.Hash("from", 1,"to", 0,"time", 1f,"onupdate","animationUpdate","onupdatetarget", gameObject,"onupdateparams",value,"oncomplete","animationComplete","oncompletetarget",gameObject));
+			iTween.ValueTo(gameObject,iTween.Hash("from", 1,"to", 0,"time", 1f,"onupdate","animationUpdate","onupdatetarget", gameObject,"onupdateparams",value,"oncomplete","animationComplete","oncompletetarget",gameObject,"oncompleteparams",mmObj));
 			Global.power--;
 		}
 		ugrid.repositionNow=true;
@@ -841,9 +843,9 @@ public class gameStartUI : MonoBehaviour {
 	{
 		mSkeletonAnimation.skeleton.a = value;
 	}
-	private void animationComplete()
+	private void animationComplete(GameObject heart)
 	{
-		Destroy(mmObj);
+		Destroy(heart);
 	}
 	public void ReplyLife(int i)
 	{

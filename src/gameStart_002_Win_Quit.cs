@@ -96,13 +96,13 @@ public class gameStart_002_Win_Quit : MonoBehaviour {
 	private void ChallengeResultCallback(Role mRole){
 
 		Debug.Log(Global.CurrentRole.owner + ":" + mRole.owner);
-		// Gold is saved only when the returned role belongs to the current owner. If it doesn't,
-		// the screen stays put and buttonActivate remains set.
+		// The returned role replaces the current one only when it belongs to the current owner.
+		// Gold is saved either way, and its callback goes on to the main view.
 		if(Global.CurrentRole.owner.Equals(mRole.owner))
 		{
 			Global.CurrentRole = mRole;
-			SaveGold();    						//挑战赛中 存储金币
 		}
+		SaveGold();    						//挑战赛中 存储金币
 		
 	}
 	

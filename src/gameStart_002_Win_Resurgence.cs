@@ -38,13 +38,13 @@ public class gameStart_002_Win_Resurgence : MonoBehaviour {
 	{
     	get
 		{
-	    	instance = new gameStart_002_Win_Resurgence();
 	    	return instance;
 		}
 	}
 
 	//初始化
 	void Awake () {
+		instance = this;
 		mGlobalMethod = GetComponent<GlobalMethod>();
 		panelTransform = GameObject.Find("004_Win_Complete").transform;
 

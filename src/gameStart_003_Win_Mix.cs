@@ -49,9 +49,8 @@ public class gameStart_003_Win_Mix : MonoBehaviour {
         Global.CurrentRole.mixMaxAction = Global.CurrentRole.mixMaxAction > Global.mixAction ? Global.CurrentRole.mixMaxAction : Global.mixAction;
 		mixMaxAction.text = Global.CurrentRole.mixMaxAction.ToString();
 
-        // For time, lower is better. A stored 0 stays the best forever, because no run time goes
-        // under it.
-        Global.CurrentRole.mixTime = Global.CurrentRole.mixTime < Global.mixTime ? Global.CurrentRole.mixTime : Global.mixTime;
+        // For time, lower is better. A stored 0 means no time yet, so the run's time is taken.
+        Global.CurrentRole.mixTime = Global.CurrentRole.mixTime > 0 && Global.CurrentRole.mixTime < Global.mixTime ? Global.CurrentRole.mixTime : Global.mixTime;
         mixTime.text = Global.CurrentRole.mixTime.ToString("F0");
 
         // The current distance shows Global.distance while the record uses Global.mixMeter, so the

@@ -27,10 +27,10 @@ public class slowCamera : MonoBehaviour
         // check if fadeout is in progress
         if (fadeOutTimer >= 0 && fadeOutTimer < fadeOutTime)
         {
-            fadeOutTimer += Time.deltaTime;
+            fadeOutTimer = Mathf.Min(fadeOutTimer + Time.deltaTime, fadeOutTime);
         }
 
-        if (fadeOutTimer < fadeOutTime)
+        if (fadeOutTimer <= fadeOutTime)
         {
             // fade out
             mUISprite.alpha = 1 - fadeOutTimer / fadeOutTime;

@@ -17,13 +17,13 @@ public class timerControl : MonoBehaviour {
 	
 	void Update () {
 
-        // Half or more shows blue, between a quarter and a half shows yellow, and below a quarter
-        // shows red.
+        // Half or more shows blue, a quarter up to a half shows yellow, and below a quarter shows
+        // red.
         if (mUISlider.sliderValue >= 0.5f)
         {
             mUISprite.spriteName = "blue";
         }
-        else if (mUISlider.sliderValue < 0.5f && mUISlider.sliderValue > 0.25f)
+        else if (mUISlider.sliderValue < 0.5f && mUISlider.sliderValue >= 0.25f)
         {
             mUISprite.spriteName = "yellow";
         }

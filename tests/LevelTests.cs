@@ -324,6 +324,21 @@ public class LevelTests
 		Assert.InRange(Global.timer, 9, 10);
 		Assert.Equal(2, ui.mLifeTransform.childCount);
 		Assert.Equal(2, parkour.life);
+
+		// Two hits within a second take both hearts, and paying while they still fade gives one back.
+		for (int hit = 0; hit < 2; hit++)
+		{
+			ren.SendMessage("OnTriggerEnter", Host.Make<BoxCollider>("LaJiTong"));
+			EngineHost.Step(15);
+		}
+		Assert.Equal(0, ui.mLifeTransform.childCount);
+		Assert.Equal(-1, Global.isOver);
+		Host.Click(ui.panelTransform.FindChild("gameStart_002_Win_Resurgence(Clone)/Yes").gameObject);
+		EngineHost.Step(2);
+		Assert.Equal(1, ui.mLifeTransform.childCount);
+		Assert.Equal(1, parkour.life);
+		Host.RunUntil(() => Count(ui.mLifeTransform.parent, "0_life") + Count(ui.mLifeTransform.parent, "1_life") == 0);
+		Assert.Equal(1, ui.mLifeTransform.childCount);
 	}
 
 	[Fact]

@@ -210,6 +210,8 @@ public class ResultTests
 		Assert.Equal(new[] { "800 m", "120", "20", "80", "620", "120", "12", "80" }, Labels(win, 4));
 		Press(win, "003_Btn_Return");
 		Assert.Equal("014gameStart", EngineHost.LastLevel);
+		Global.CurrentRole.mixTime = 0;
+		Assert.Equal("80", Labels(Window<gameStart_003_Win_Mix>(), 4)[3]);
 
 		Global.power = 3;
 		win = Host.Make("winScoring");

@@ -95,6 +95,10 @@ public class WidgetTests
 		target.SendMessage("OnMouseDown");
 		Assert.InRange(target.transform.position.x, 287.0f, 287.4f);
 		Assert.Contains("123", EngineHost.Logs);
+		target.transform.rotation = Quaternion.identity;
+		target.transform.position = new Vector3(400, 5, 0);
+		Assert.True(System.Threading.Tasks.Task.Run(() => target.SendMessage("OnMouseDown")).Wait(5000));
+		Assert.Equal(400, target.transform.position.x);
 
 		Host.Click(hud.StopBtn);
 		Assert.True(hud.StopWin.activeSelf);
@@ -110,7 +114,7 @@ public class WidgetTests
 	}
 
 	[Fact]
-	public void RunEndFreezesHudAndTimerColourKeepsItsGaps()
+	public void RunEndFreezesHudAndTimerColourFollowsTheBar()
 	{
 		Host.Start();
 		Global.timer = 60;

@@ -1,6 +1,6 @@
 // Replaces the iTween plug-in's ValueTo: tweens a float from "from" to "to" over "time" seconds,
-// sends "onupdate" (with the value) to "onupdatetarget" each frame and "oncomplete" to
-// "oncompletetarget" at the end, then removes itself.
+// sends "onupdate" (with the value) to "onupdatetarget" each frame and "oncomplete" (with
+// "oncompleteparams" when given) to "oncompletetarget" at the end, then removes itself.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -30,7 +30,8 @@ public class iTween : MonoBehaviour
 		float t = Math.Min(mElapsed / Convert.ToSingle(mArgs["time"]), 1);
 		((GameObject)mArgs["onupdatetarget"]).SendMessage((string)mArgs["onupdate"], from + (to - from) * t);
 		if (t < 1) return;
-		((GameObject)mArgs["oncompletetarget"]).SendMessage((string)mArgs["oncomplete"]);
+		if (mArgs.ContainsKey("oncompleteparams")) ((GameObject)mArgs["oncompletetarget"]).SendMessage((string)mArgs["oncomplete"], mArgs["oncompleteparams"]);
+		else ((GameObject)mArgs["oncompletetarget"]).SendMessage((string)mArgs["oncomplete"]);
 		Destroy(this);
 	}
 }

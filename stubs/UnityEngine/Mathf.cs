@@ -7,5 +7,10 @@ namespace UnityEngine
 		{
 			return System.Math.Abs(f);
 		}
+
+		public static float Min(float a, float b)
+		{
+			return System.Math.Min(a, b);
+		}
 	}
 }
