@@ -10,6 +10,8 @@ public enum ExchangeMethod
 	CreateRole,
 	DemondToGold,
 	Equipped,
+	GetAcceptChallenge,
+	GetAdConfig,
 	GetChallengeFriends,
 	GetFriends,
 	GetTenRoles,

@@ -246,7 +246,7 @@ public class GlobalMethod : MonoBehaviour
 	public void getAcceptChallenge (Action<Dictionary<int, Role>> action)
 	{
 		CountAndRole config = new CountAndRole () { countName = Global.myUser.name, roleID = Global.CurrentRole._id };
-		StartCoroutine (ConvertHelper.Send<CountAndRole, Dictionary<int, Role>> (ExchangeMethod.RefuseChallenge, config, delegate(Dictionary<int, Role> result) {
+		StartCoroutine (ConvertHelper.Send<CountAndRole, Dictionary<int, Role>> (ExchangeMethod.GetAcceptChallenge, config, delegate(Dictionary<int, Role> result) {
 			action (result);
 		}));
 	}
@@ -466,7 +466,7 @@ public class GlobalMethod : MonoBehaviour
 	
 	public void GetAdConfig (string adId, Action<AdModelConfig> action)
 	{
-		StartCoroutine (ConvertHelper.Send<string,AdModelConfig> (ExchangeMethod.SaveAchievement, adId, delegate(AdModelConfig result) {
+		StartCoroutine (ConvertHelper.Send<string,AdModelConfig> (ExchangeMethod.GetAdConfig, adId, delegate(AdModelConfig result) {
 			
 			action (result);
 		}));

@@ -184,7 +184,7 @@ public class gunshiTest : MonoBehaviour{
 		
 		cls.CallStatic("sinaweiboShare",path);
 		
-		if(mTransform==null){
+		if(mTransform==null&&GameObject.Find("gameStart_001_Win_Scoring(Clone)")!=null){
 			mTransform=GameObject.Find("gameStart_001_Win_Scoring(Clone)").transform;
 		}
 		
@@ -444,7 +444,7 @@ public class gunshiTest : MonoBehaviour{
 			}
 		}
 		
-		sharing=true;
+		sharing=false;
 
 		if (mTransform != null) {
 			mGlobalMethod.DeleteLoading();
@@ -452,6 +452,9 @@ public class gunshiTest : MonoBehaviour{
 	}
 	
 	public void Init(){
+		if(Application.platform ==RuntimePlatform.IPhonePlayer){
+			return;
+		}
 		using (AndroidJavaClass gsActivity = new AndroidJavaClass(AndroidClassName))  
         {
             using (AndroidJavaObject uiActivity = gsActivity.GetStatic<AndroidJavaObject>("payWrapper"))

@@ -516,7 +516,8 @@ public class loadingUI : MonoBehaviour {
         Global.TipDictionary.Clear();
         Global.Lotteries.Clear();
         Global.Gifts.Clear();
-        
+        Global.Missions.Clear();
+        Global.LevelCustomAtlases.Clear();
     }
     
     IEnumerator GetNoti()
@@ -529,9 +530,8 @@ public class loadingUI : MonoBehaviour {
         {
             WindowConstans.windowList.Add(1);
             yield return new WaitForSeconds(2);
-            // Application.Quit does not end the coroutine, so parsing below still runs on the
-            // empty text.
             Application.Quit();
+            yield break;
         }
         ReadServerXML(xmlWWW.text);
         // iPhone and the OSX editor skip the notice request, so isUpDateNoti keeps its earlier
@@ -549,6 +549,7 @@ public class loadingUI : MonoBehaviour {
                 WindowConstans.windowList.Add(1);
                 yield return new WaitForSeconds(2);
                 Application.Quit();
+                yield break;
             }
             Global.Noti = www.text;
             // The notice is expected to be split by '#'. The second part becomes the shown notice,
@@ -616,8 +617,7 @@ public class loadingUI : MonoBehaviour {
     IEnumerator LoadAtlas(List<string> FileName)
     {
         WWW www = null;
-        // This local index counts only atlases that loaded, so it follows UiAtlasLevelList only
-        // while every bundle yields a GameObject.
+        // This local index moves on for every bundle, loaded or not, so it follows UiAtlasLevelList.
         int index = 0;
         foreach (string s in FileName)
         {
@@ -625,6 +625,12 @@ public class loadingUI : MonoBehaviour {
             string filePath =FileLocalPath() + tempName;
             www = new WWW(filePath);
             yield return www;
+            if (www.assetBundle == null)
+            {
+                Debug.Log(www.error);
+                index++;
+                continue;
+            }
             GameObject mGameObject = www.assetBundle.mainAsset as GameObject;
 
             if (Application.platform.Equals(RuntimePlatform.IPhonePlayer) || Application.platform.Equals(RuntimePlatform.OSXEditor)||Application.platform.Equals(RuntimePlatform.Android))
@@ -639,11 +645,11 @@ public class loadingUI : MonoBehaviour {
             {
                 UIAtlas mAtlas = mGameObject.GetComponent<UIAtlas>();
                 Global.LevelCustomAtlases.Add(Global.UiAtlasLevelList[index],mAtlas);
-                index++;
-                // Unload(false) frees the bundle but keeps the loaded atlas objects, which stay
-                // referenced from LevelCustomAtlases.
-                www.assetBundle.Unload(false);
             }
+            index++;
+            // Unload(false) frees the bundle but keeps the loaded atlas objects, which stay
+            // referenced from LevelCustomAtlases.
+            www.assetBundle.Unload(false);
         }
         MyGlobalMethod.createCountAuto(account, createCountAutoCallback);
     }
@@ -670,6 +676,7 @@ public class loadingUI : MonoBehaviour {
         if(challengeCount==0)
         {
             Application.LoadLevel(Global.LoadOnce.Equals(0) ? "005buyAction" : "03mainView");
+            yield break;
         }
         int i=0;
         int n = challengeCount;

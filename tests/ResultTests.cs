@@ -149,6 +149,21 @@ public class ResultTests
 		Assert.Equal(0, (int)Host.Server.GetRole(Global.CurrentRole._id)["power"]);
 	}
 
+	// Share: the loading shows until the share SDK answers, and a later tap shares again.
+	[Fact]
+	public void ShareWaitsForItsAnswerAndCanShareAgain()
+	{
+		Host.SignIn();
+		gameStart_001_Win_Scoring win = Scoring(ScoringPrefab(), 4);
+		EngineHost.Step();
+		for (int share = 0; share < 2; share++)
+		{
+			Host.Click(win.ShareBtnGameObject);
+			Host.RunUntil(() => win.transform.FindChild("LoadingAnimation(Clone)") != null);
+			Host.RunUntil(() => win.transform.FindChild("LoadingAnimation(Clone)") == null);
+		}
+	}
+
 	// A result window of the endless and mixed modes: its buttons and its two rows of labels.
 	static GameObject Window<T>() where T : Component
 	{

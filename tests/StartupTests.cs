@@ -19,5 +19,10 @@ public class StartupTests
 		Assert.Equal("005buyAction", Startup.Run(null, s => { }));
 		Assert.Equal((string)stored["_id"], Global.CurrentRole._id);
 		Assert.Equal(name, Global.CurrentRole.name);
+
+		// The startup scene entered again in the same process reads the catalogs anew.
+		EngineHost.LastLevel = null;
+		Assert.Equal("005buyAction", Startup.Run(null, s => { }));
+		Assert.Equal(name, Global.CurrentRole.name);
 	}
 }
