@@ -97,7 +97,9 @@ public class WidgetTests
 		Assert.Contains("123", EngineHost.Logs);
 		target.transform.rotation = Quaternion.identity;
 		target.transform.position = new Vector3(400, 5, 0);
-		Assert.True(System.Threading.Tasks.Task.Run(() => target.SendMessage("OnMouseDown")).Wait(5000));
+		System.Threading.Thread click = new System.Threading.Thread(() => target.SendMessage("OnMouseDown")) { IsBackground = true };
+		click.Start();
+		Assert.True(click.Join(5000));
 		Assert.Equal(400, target.transform.position.x);
 
 		Host.Click(hud.StopBtn);
