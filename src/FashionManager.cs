@@ -436,6 +436,7 @@ public class FashionManager : MonoBehaviour
         if (www.assetBundle == null)
         {
             Debug.LogError(www.error);
+            www.Dispose();
             yield break;
         }
         if (www.assetBundle.mainAsset == null)
@@ -454,6 +455,7 @@ public class FashionManager : MonoBehaviour
         }
 
         www.assetBundle.Unload(false);
+        www.Dispose();
     }
 
     #endregion

@@ -188,6 +188,7 @@ public class GiftManager : MonoBehaviour
         if (www.assetBundle == null)
         {
             Debug.LogError(www.error);
+            www.Dispose();
             yield break;
         }
         if (www.assetBundle.mainAsset == null)
@@ -206,6 +207,7 @@ public class GiftManager : MonoBehaviour
         }
 
         www.assetBundle.Unload(false);
+        www.Dispose();
     }
 
     private string FileLocalPath()

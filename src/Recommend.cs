@@ -226,6 +226,7 @@ public class Recommend : MonoBehaviour
 		if (www.assetBundle == null)
 		{
 			Debug.LogError(www.error);
+			www.Dispose();
 			yield break;
 		}
 		if(www.assetBundle.mainAsset==null)
@@ -244,6 +245,7 @@ public class Recommend : MonoBehaviour
 		
 		
 		www.assetBundle.Unload(false);
+		www.Dispose();
 	}
 
 	string FileLocalPath()

@@ -143,6 +143,7 @@ public class mainView_010_day : MonoBehaviour
         if (www.assetBundle == null)
         {
             Debug.LogError(www.error);
+            www.Dispose();
             yield break;
         }
         if (www.assetBundle.mainAsset == null)
@@ -160,6 +161,7 @@ public class mainView_010_day : MonoBehaviour
             Global.AnimationPrefabsInScene[MUiFashion.Type] = mGameObject;
         }
         www.assetBundle.Unload(false);
+        www.Dispose();
 
     }
     /// <summary>

@@ -112,6 +112,7 @@ public class mainView_013_shouchong : MonoBehaviour
         if (www.assetBundle == null)
         {
             Debug.LogError(www.error);
+            www.Dispose();
             yield break;
         }
         if (www.assetBundle.mainAsset == null)
@@ -129,6 +130,7 @@ public class mainView_013_shouchong : MonoBehaviour
             Global.AnimationPrefabsInScene[MUiFashion.Type] = mGameObject;
         }
         www.assetBundle.Unload(false);
+        www.Dispose();
 
     }
     /// <summary>

@@ -421,6 +421,7 @@ public class mainviewUI : MonoBehaviour
         ShoseAnimation = null;
         UmbrellaAnimation = null;
         www.assetBundle.Unload(false);
+        www.Dispose();
         www = null;
     }
 
@@ -495,6 +496,7 @@ public class mainviewUI : MonoBehaviour
             Global.AnimationPrefabsInScene.Add(typeSenes[i], go);
             go = null;
             www.assetBundle.Unload(false);
+            www.Dispose();
             www = null;
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's WWW: file:// URLs read the file, http:// URLs make a real request
 // (a POST when given a body) on a thread of its own. Coroutines that yield it wait until isDone.
+// Dispose drops the bytes and bundle it holds.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -8,7 +9,7 @@ using System.Threading;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient mClient = new HttpClient();
 
@@ -81,6 +82,12 @@ namespace UnityEngine
 				if (mAssetBundle == null && mDone && mError == null) mAssetBundle = new AssetBundle(text);
 				return mAssetBundle;
 			}
+		}
+
+		public void Dispose()
+		{
+			mBytes = new byte[0];
+			mAssetBundle = null;
 		}
 	}
 }
