@@ -55,14 +55,14 @@ public class gameStartUI : MonoBehaviour {
 	private bool isHideControlKeys;
 	private AsyncOperation mAsyncOperation;
 	private bool isLoading;
-	private bool isLoadingf;
+	private bool isLevelLoaded;
 	public UISprite TimeNumUiSprite;
 	public UISprite BlueLight;
 	private GameObject timeNumGameObject;
 	public GameObject FunBtnGo;
 	private float value;
 	private SkeletonAnimation mSkeletonAnimation;
-	private GameObject mmObj;
+	private GameObject fadingHeart;
 	void Awake(){
 		Init = this;
 		// 下载界面
@@ -289,11 +289,11 @@ public class gameStartUI : MonoBehaviour {
 		// 判断是否载入完成
 		if(Global.noLevel >= 3) 
 		{
-			isLoadingf = mDownloadUpdatePanelScript.GetLoadRate();
+			isLevelLoaded = mDownloadUpdatePanelScript.GetLoadRate();
 		}
 		if(isLoading)
 		{
-			if(mAsyncOperation != null && mAsyncOperation.isDone || isLoadingf)
+			if(mAsyncOperation != null && mAsyncOperation.isDone || isLevelLoaded)
 			{
 				isLoading = false;
 				myGlobalMethod.DeleteLoading();
@@ -830,11 +830,11 @@ public class gameStartUI : MonoBehaviour {
 		UIGrid ugrid=lifeContainer.GetComponent<UIGrid>();
 		for(int ii=0;ii<i;ii++)
 		{
-			mmObj=lifeContainer.FindChild((lifeContainer.childCount-1)+"_life").gameObject;
+			fadingHeart=lifeContainer.FindChild((lifeContainer.childCount-1)+"_life").gameObject;
 			// 渐隐的生命图标立即移出容器，使容器子物体数与power一致
-			mmObj.transform.parent=lifeContainer.parent;
-			mSkeletonAnimation=mmObj.GetComponent<SkeletonAnimation>();
-			iTween.ValueTo(gameObject,iTween.Hash("from", 1,"to", 0,"time", 1f,"onupdate","animationUpdate","onupdatetarget", gameObject,"onupdateparams",value,"oncomplete","animationComplete","oncompletetarget",gameObject,"oncompleteparams",mmObj));
+			fadingHeart.transform.parent=lifeContainer.parent;
+			mSkeletonAnimation=fadingHeart.GetComponent<SkeletonAnimation>();
+			iTween.ValueTo(gameObject,iTween.Hash("from", 1,"to", 0,"time", 1f,"onupdate","animationUpdate","onupdatetarget", gameObject,"onupdateparams",value,"oncomplete","animationComplete","oncompletetarget",gameObject,"oncompleteparams",fadingHeart));
 			Global.power--;
 		}
 		ugrid.repositionNow=true;

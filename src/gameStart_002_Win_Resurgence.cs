@@ -63,11 +63,11 @@ public class gameStart_002_Win_Resurgence : MonoBehaviour {
 		UIEventListener.Get(NoBtnGameObject).onClick = NoBtn;
 		timer = 3;
 		mState = Global.power == 0;
-		SetLabel1(mState);
+		SetLabel(mState);
 	}
 	
 	
-	private void SetLabel1(bool state)
+	private void SetLabel(bool state)
 	{
 		// Always shows 2, whatever the value of state.
 		MStringToNumimage.SetNumToImage (2.ToString ());	

@@ -43,26 +43,26 @@ public class gameStart_002_Win_Unlimited : MonoBehaviour {
 		// The records are stored as strings, and an empty one counts as 0 before it is parsed.
 		if(string.IsNullOrEmpty(Global.CurrentRole.maxMeter))
 			Global.CurrentRole.maxMeter = "0";
-		var meter1 = Convert.ToSingle(Global.CurrentRole.maxMeter);
+		var bestMeter = Convert.ToSingle(Global.CurrentRole.maxMeter);
         // Keeps the larger of the stored best and this run, e.g. a best of 500 and a run of 620.4
         // store "620".
-        meter1 = meter1 < Global.unlimitedMeter ? Global.unlimitedMeter : meter1;
-		Global.CurrentRole.maxMeter = meter1.ToString("F0");
+        bestMeter = bestMeter < Global.unlimitedMeter ? Global.unlimitedMeter : bestMeter;
+		Global.CurrentRole.maxMeter = bestMeter.ToString("F0");
 		maxMeter.text = Global.CurrentRole.maxMeter + " m";
 		
 		if(string.IsNullOrEmpty(Global.CurrentRole.maxGold))
 			Global.CurrentRole.maxGold = "0";
-		var gold1 = Convert.ToInt32(Global.CurrentRole.maxGold);
-	    gold1 = gold1 < Global.playingGlod ? Global.playingGlod : gold1;
+		var bestGold = Convert.ToInt32(Global.CurrentRole.maxGold);
+	    bestGold = bestGold < Global.playingGlod ? Global.playingGlod : bestGold;
 		// On an int, "F0" writes the plain number with no decimals.
-		Global.CurrentRole.maxGold = gold1.ToString("F0");
+		Global.CurrentRole.maxGold = bestGold.ToString("F0");
 		maxGlod.text = Global.CurrentRole.maxGold;  
 		
 		if(string.IsNullOrEmpty(Global.CurrentRole.maxAction))
 			Global.CurrentRole.maxAction = "0";
-		var action1 = Convert.ToInt32(Global.CurrentRole.maxAction);
-        action1 = action1 < Global.unlimitedAction ? Global.unlimitedAction : action1;
-		Global.CurrentRole.maxAction = action1.ToString("F0");
+		var bestAction = Convert.ToInt32(Global.CurrentRole.maxAction);
+        bestAction = bestAction < Global.unlimitedAction ? Global.unlimitedAction : bestAction;
+		Global.CurrentRole.maxAction = bestAction.ToString("F0");
 		maxAction.text = Global.CurrentRole.maxAction;  																   
 
 		mMeter.text = Global.unlimitedMeter.ToString("F0") + " m";
