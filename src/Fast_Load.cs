@@ -12,7 +12,7 @@ public class Fast_Load : MonoBehaviour
 	void OnClick ()
 	{
 	}
-	void Test (User mRole)
+	void Test (User mUser)
 	{
 
 	}

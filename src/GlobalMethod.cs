@@ -126,8 +126,8 @@ public class GlobalMethod : MonoBehaviour
 	/// </summary>
 	public void LoadRoleTry (string countName, string serverId, Action<Role> action)
 	{
-		Role countAndRole = new Role () { serverId = serverId, owner = countName };
-		StartCoroutine (ConvertHelper.Send<Role, Role> (ExchangeMethod.LoadRole, countAndRole, delegate(Role result) {
+		Role role = new Role () { serverId = serverId, owner = countName };
+		StartCoroutine (ConvertHelper.Send<Role, Role> (ExchangeMethod.LoadRole, role, delegate(Role result) {
 			action (result);
 			
 		}));

@@ -99,8 +99,7 @@ public class loadingUI : MonoBehaviour {
         string str2 = Global.RoleNames["c_nmList"][j];
         string str3 = Global.RoleNames["f_nmList"][k];
         // Joined as f + c + l, which is the reverse of the order the lists are read in.
-        string str = (string)(str3 + str2 + str1);
-        nameInput.text = str;
+        nameInput.text = str3 + str2 + str1;
     }
 
     /// <summary>
@@ -446,7 +445,7 @@ public class loadingUI : MonoBehaviour {
                     string ydmm_id = document.GetValue("ROOT>0>table>" + i + ">@ydmmId");
                     string giftEquipStr = document.GetValue("ROOT>0>table>" + i + ">@equips");
                     // Equips holds the fashion ids of the comma-separated equips attribute.
-                    List<int> hallNum = string.IsNullOrEmpty(giftEquipStr) ? new List<int>() : giftEquipStr.Split(',').Select(e => Convert.ToInt32(e)).ToList();
+                    List<int> giftEquips = string.IsNullOrEmpty(giftEquipStr) ? new List<int>() : giftEquipStr.Split(',').Select(e => Convert.ToInt32(e)).ToList();
 
                     UiGift mUiGift = new UiGift
                     {
@@ -455,7 +454,7 @@ public class loadingUI : MonoBehaviour {
                         Gold = Convert.ToInt32(giftgoldStr),
                         Price = Convert.ToInt32(giftpriceStr),
                         Id = ydmm_id,
-                        Equips = hallNum,
+                        Equips = giftEquips,
                     };
                     Global.Gifts.Add(mUiGift.ID, mUiGift);
                     break;
@@ -621,8 +620,7 @@ public class loadingUI : MonoBehaviour {
         int index = 0;
         foreach (string s in FileName)
         {
-            string tempName = s+".u32";
-            string filePath =FileLocalPath() + tempName;
+            string filePath =FileLocalPath() + s + suffix;
             www = new WWW(filePath);
             yield return www;
             if (www.assetBundle == null)

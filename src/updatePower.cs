@@ -123,23 +123,21 @@ public class updatePower : MonoBehaviour {
 	string ReturnTime(){
 		returnTime -= Time.deltaTime;
 		// Rounds to the nearest second. For example, 725.3 becomes 725, shown as "12 : 05".
-		int oldInt = System.Convert.ToInt32(returnTime);
-		int newInt = (int)oldInt/60;
-		int newIntTow =0;
-		if(newInt==0)
-		newIntTow = oldInt;
+		int totalSeconds = System.Convert.ToInt32(returnTime);
+		int minutes = totalSeconds/60;
+		int seconds =0;
+		if(minutes==0)
+		seconds = totalSeconds;
 		else
-		newIntTow = oldInt-(newInt*60);
+		seconds = totalSeconds-(minutes*60);
 			
-		string newIntsStirng = newInt.ToString("F0");
-		string newIntTowString= newIntTow.ToString("F0");
-		if(newIntTowString.Length==1){
-			newIntTowString = "0" + newIntTowString;
+		string minutesText = minutes.ToString("F0");
+		string secondsText= seconds.ToString("F0");
+		if(secondsText.Length==1){
+			secondsText = "0" + secondsText;
 		}
 
-		string newIntString = newIntsStirng + " : " + newIntTowString;
-
-		return newIntString;
+		return minutesText + " : " + secondsText;
 	}
 
 
