@@ -9,8 +9,7 @@ public class AchievementManager : MonoBehaviour {
     public void SetAchievement(UiAchievement mUiAchievement)
     {
         MUiLabel.text = mUiAchievement.Name;
-        string mStr = "xunzhang";
-        MUiSprite.spriteName = mStr;
+        MUiSprite.spriteName = "xunzhang";
         // The medal is visible only if the current role has earned this achievement id.
         MUiSprite.enabled = Global.CurrentRole.achievements.ContainsKey(mUiAchievement.ID);
     }

@@ -4,7 +4,6 @@ public class WacthScore : MonoBehaviour
 {
 
 	private string scoreText;
-	Role abc = new Role ();
 
 
 	void Start ()
@@ -14,8 +13,7 @@ public class WacthScore : MonoBehaviour
 			scoreText += Global.RoleList [i].name + Global.RoleList [i].Score + "\r\n";
 		}
 			
-		GameObject abcd = GameObject.Find ("ScoreLIst");	 
-		UILabel label = abcd.GetComponent<UILabel> ();
+		UILabel label = GameObject.Find ("ScoreLIst").GetComponent<UILabel> ();
 		label.text = scoreText;
 	}	
 

@@ -77,12 +77,9 @@ public class playerPrefab : MonoBehaviour
 	
 	private string GetMyScore(int myRanking, int challengeRanking)
 	{
-		Scores scores = new Scores();
-		scores=Global.returnScore(myRanking, challengeRanking);
+		Scores scores = Global.returnScore(myRanking, challengeRanking);
 		
-		string docs = "+" + scores.WinScore + " / " + scores.LoseScore;  
-        
-        return docs;
+		return "+" + scores.WinScore + " / " + scores.LoseScore;
 	}
 	
 	

@@ -157,12 +157,8 @@ public class requestNewProfab : MonoBehaviour
 
     string GetMyScore(int myRanking, int challengeRanking)
     {
-        Scores scScores = new Scores();
+        Scores scScores = Global.returnScore(myRanking, challengeRanking);
 
-        scScores = Global.returnScore(myRanking, challengeRanking);
-
-        string str = "+" + scScores.WinScore + " / " + scScores.LoseScore;
-
-        return str;
+        return "+" + scScores.WinScore + " / " + scScores.LoseScore;
     }
 }

@@ -54,7 +54,7 @@ public class requestPrefab : MonoBehaviour {
 		// Otherwise the tap does nothing.
 		if(Global.CurrentRole.power>0 && !Global.CurrentRole.AcceptedChallengeList.ContainsKey(challengeId))
 		{
-			if(System.Convert.ToInt32(Global.CurrentRole.GetChallengeTime)>0)
+			if(Global.CurrentRole.GetChallengeTime>0)
 			{}
 			else
 			{return;
@@ -62,18 +62,18 @@ public class requestPrefab : MonoBehaviour {
 
 			Transform mTransform = targetGrid.transform;
 
-			GameObject ArrowAnimate = Instantiate(targetPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject playerRow = Instantiate(targetPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 
-			ArrowAnimate.AddComponent<playerPrefab>();
+			playerRow.AddComponent<playerPrefab>();
 
 			// The same after-first-underscore rule, applied to this row's own name rather than the
 			// parent's.
-			ArrowAnimate.name = this.name.Substring(this.name.IndexOf("_") + 1,this.name.Length - this.name.IndexOf("_")-1);
+			playerRow.name = this.name.Substring(this.name.IndexOf("_") + 1,this.name.Length - this.name.IndexOf("_")-1);
 
-			ArrowAnimate.transform.parent = mTransform;
-			ArrowAnimate.transform.localScale = Vector3.one;
+			playerRow.transform.parent = mTransform;
+			playerRow.transform.localScale = Vector3.one;
 		
-			UILabel[]ohterUILabels =ArrowAnimate.GetComponentsInChildren<UILabel>();
+			UILabel[]ohterUILabels =playerRow.GetComponentsInChildren<UILabel>();
 		
 			foreach(UILabel cs in ohterUILabels)
 			{

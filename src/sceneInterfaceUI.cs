@@ -120,7 +120,7 @@ public class sceneInterfaceUI : MonoBehaviour {
         // enlarges the new one.
         if (centerObject)
         {
-            TweenScale.Begin(centerObject, 0.1f, new Vector3(1f, 1f, 1f));
+            TweenScale.Begin(centerObject, 0.1f, Vector3.one);
         }
     }
 }
