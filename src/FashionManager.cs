@@ -41,7 +41,7 @@ public class FashionManager : MonoBehaviour
     public UISprite mSkeletonAnimation;
     public UISprite redLineUiSprite;
     public UICheckbox mUiCheckbox;
-    private GameObject checkboxObjectm;
+    private GameObject checkboxGameObject;
 
     private static FashionManager instance;
 
@@ -69,7 +69,7 @@ public class FashionManager : MonoBehaviour
         UIEventListener.Get(itemGameObject).onClick = ClickItem;
         UIEventListener.Get(itemGameObject).onDrag = OnDrag;
 
-        checkboxObjectm = mUiCheckbox.gameObject;
+        checkboxGameObject = mUiCheckbox.gameObject;
         mUiCheckbox.onStateChange = OnStateChange;
 
         UIEventListener.Get(buyBtnGameObject).onClick = ClickBuy;
@@ -138,7 +138,7 @@ public class FashionManager : MonoBehaviour
             saveGold();
             SetOwnState();
             NGUITools.SetActive(buyBtnGameObject, !MUiFashion.Own);
-            NGUITools.SetActive(checkboxObjectm, MUiFashion.Own);
+            NGUITools.SetActive(checkboxGameObject, MUiFashion.Own);
             mainView_006_panel_fashion_new.Init.SetCurrentMoney();
         
 
@@ -285,7 +285,7 @@ public class FashionManager : MonoBehaviour
         mUiCheckbox.radioButtonRoot = radioButtonRootTransform;
         
         NGUITools.SetActive(buyBtnGameObject, !MUiFashion.Own);
-        NGUITools.SetActive(checkboxObjectm, MUiFashion.Own);
+        NGUITools.SetActive(checkboxGameObject, MUiFashion.Own);
 
         buffs = new int[]
         {
@@ -343,12 +343,6 @@ public class FashionManager : MonoBehaviour
 
     void GetOffFashion()
     {
-        Global.goldBuff = Global.goldBuff;
-        Global.lifeBuff = Global.lifeBuff;
-        Global.slowBuff = Global.slowBuff;
-        Global.speedBuff = Global.speedBuff;
-
-
         if (MUiFashion.Type.Equals("0"))
         {
             Global.isHat = false;

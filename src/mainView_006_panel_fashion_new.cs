@@ -98,7 +98,7 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
 	/// MovePanel moves the target by exactly one cell of this height per call.
 	/// </summary>
 	float GridCell;
-	Transform[] levelsManagers;
+	Transform[] gridTransforms;
 	int index;
 	/// <summary>
 	/// True while a scroll tween runs. Further MovePanel calls are ignored until the tween's
@@ -191,13 +191,11 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
 	}
 	void ClickRightBtn(GameObject go)
 	{
-		Vector2 dele = new Vector2 (0, 5f);
-		MovePanel (dele, 0.2f, 3);
+		MovePanel (new Vector2 (0, 5f), 0.2f, 3);
 	}
 	void ClickLeftBtn(GameObject go)
 	{
-		Vector2 dele = new Vector2 (0, -5f);
-		MovePanel (dele, 0.2f, 3);
+		MovePanel (new Vector2 (0, -5f), 0.2f, 3);
 	}
 	void TakeFashion()
 	{
@@ -336,7 +334,7 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
 		fashionType = new Dictionary<string, int[]> ();
 		InitFashionAnimation ();
 		// GetComponentsInChildren also returns GridTransform itself, at index 0.
-		levelsManagers = GridTransform.GetComponentsInChildren<Transform> ();
+		gridTransforms = GridTransform.GetComponentsInChildren<Transform> ();
 	}
 	/// <summary>
 	/// Create clothing panel into the main page
@@ -617,17 +615,17 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
 			// so at most five steps above 0.
 			float Y = GridCell * (mUiGrid.transform.childCount - showCount);
 			// Negative delta moves down one cell and stops at y 0. index stays clamped to
-			// levelsManagers bounds.
+			// gridTransforms bounds.
 			if (delta.y < 0) {
 				if (pos.y <= 0) {
 					isDrop = false;
 					return;
 				}
 				index++;
-				if (index > levelsManagers.Length - 1) {
-					index = levelsManagers.Length - 1;
+				if (index > gridTransforms.Length - 1) {
+					index = gridTransforms.Length - 1;
 				}
-				currentTrans = levelsManagers [index];
+				currentTrans = gridTransforms [index];
 				TweenPosition tweenPosition = TweenPosition.Begin (targetGO, duration, new Vector3(pos.x,pos.y-GridCell,pos.z));
 				tweenPosition.onFinished = (UITweener tween) => {
 					isDrop = false;
@@ -641,7 +639,7 @@ public class mainView_006_panel_fashion_new : MonoBehaviour
 				if (index < 0) {
 					index = 0;
 				}
-				currentTrans = levelsManagers [index];
+				currentTrans = gridTransforms [index];
 				TweenPosition tweenPosition = TweenPosition.Begin (targetGO, duration, new Vector3(pos.x,pos.y+GridCell,pos.z));
 				tweenPosition.onFinished = (UITweener tween) => {
 					isDrop = false;

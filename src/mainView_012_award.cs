@@ -30,7 +30,6 @@ public class mainView_012_award : MonoBehaviour
 
     private void ClickGet(GameObject go)
     {
-        int mNumInt = reward;
         SaveGoldConfig mGold = new SaveGoldConfig() { Num = Global.CurrentRole.money + reward, RoleId = Global.CurrentRole._id };
         mGold.starNum = Global.CurrentRole.starNum;
         mGlobalMethod.CreateLoading(transform);
@@ -122,7 +121,7 @@ public class mainView_012_award : MonoBehaviour
         }
         //求出的概率转化为大数
         System.Random randomTag = new System.Random();
-        long isTrue = 0;
+        long drawnId = 0;
         long randomNum = ToolMethods.GetRandomNumber(randomTag, 1, BaseNumber);
         long baseCount = 0;
         for (int i = 0; i < elements.Count; i++)
@@ -130,12 +129,12 @@ public class mainView_012_award : MonoBehaviour
             baseCount += (long)((elements[i].Value) * BaseNumber);
             if (randomNum <= baseCount)
             {
-                isTrue = elements[i].Key;
+                drawnId = elements[i].Key;
                 break;
             }
         }
-        AwardUiLabel.text = "金币 X [ffff00]" + temNumbers[isTrue] + "[-]";
-        reward = System.Convert.ToInt32( temNumbers[isTrue]);
+        AwardUiLabel.text = "金币 X [ffff00]" + temNumbers[drawnId] + "[-]";
+        reward = System.Convert.ToInt32( temNumbers[drawnId]);
     }
 
 }

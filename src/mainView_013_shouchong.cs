@@ -54,8 +54,8 @@ public class mainView_013_shouchong : MonoBehaviour
         }
         SetOwnState();
         AudioController.Play("24002");
-        AchievementConfig maAchievement = new AchievementConfig() { _id = MUiFashion.ID + "1", AchievementId = MUiFashion.ID, Number = 1, RoleId = Global.CurrentRole._id };
-        mGlobalMethod.saveAchievement(maAchievement, saveAchievementCallback);
+        AchievementConfig achievementConfig = new AchievementConfig() { _id = MUiFashion.ID + "1", AchievementId = MUiFashion.ID, Number = 1, RoleId = Global.CurrentRole._id };
+        mGlobalMethod.saveAchievement(achievementConfig, saveAchievementCallback);
 
         mGlobalMethod.DeleteLoading();
     }
