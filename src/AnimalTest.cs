@@ -9,7 +9,7 @@ public class AnimalTest : MonoBehaviour
 {
     GameObject Ren, m_Camera;
     GameObject mPlayer;
-    SkeletonAnimation mA;
+    SkeletonAnimation mSkeletonAnimation;
     Parkour par;
     public string ani;
     AnimalTest at_DianTi_xia, at3;
@@ -27,7 +27,7 @@ public class AnimalTest : MonoBehaviour
         rdz = Ren.GetComponent<RenDongZuo>();
         at3 = GameObject.Find("Ren3").GetComponent<AnimalTest>();
         mPlayer = this.gameObject;
-        mA = mPlayer.GetComponent<SkeletonAnimation>();
+        mSkeletonAnimation = mPlayer.GetComponent<SkeletonAnimation>();
         mPlayer = null;
         m_Camera = GameObject.Find("Camera");
     }
@@ -36,12 +36,12 @@ public class AnimalTest : MonoBehaviour
     {
         // state only exists once SkeletonAnimation.Initialize has run. Complete fires at the end
         // of every loop, not only the last.
-        mA.state.Complete += AnimationEnd;
+        mSkeletonAnimation.state.Complete += AnimationEnd;
     }
 
     public void SetAnimAsset(string AssetName)
     {
-        mA.skeletonDataAsset = (SkeletonDataAsset)Resources.Load(AssetName);
+        mSkeletonAnimation.skeletonDataAsset = (SkeletonDataAsset)Resources.Load(AssetName);
     }
 
     /// <summary>
@@ -51,10 +51,10 @@ public class AnimalTest : MonoBehaviour
     /// </summary>
     public void SetAnimSkin(string animation, float TimeScale, string skin)
     {
-        mA.animationName = animation;
-        mA.skeleton.SetSkin(skin);
-        mA.skeleton.SetToSetupPose();
-        mA.timeScale = TimeScale;
+        mSkeletonAnimation.animationName = animation;
+        mSkeletonAnimation.skeleton.SetSkin(skin);
+        mSkeletonAnimation.skeleton.SetToSetupPose();
+        mSkeletonAnimation.timeScale = TimeScale;
         ani = animation;
     }
 
@@ -63,14 +63,14 @@ public class AnimalTest : MonoBehaviour
     /// </summary>
     public void SetAnimSkin(string animation, float TimeScale)
     {
-        mA.animationName = animation;
-        mA.timeScale = TimeScale;
+        mSkeletonAnimation.animationName = animation;
+        mSkeletonAnimation.timeScale = TimeScale;
         ani = animation;
     }
 
     public void TimeScale(float TimeScale)
     {
-        mA.timeScale = TimeScale;
+        mSkeletonAnimation.timeScale = TimeScale;
     }
 
     /// <summary>
@@ -78,7 +78,7 @@ public class AnimalTest : MonoBehaviour
     /// </summary>
     void AnimationEnd(object sender, Spine.CompleteArgs e)
     {
-        switch (mA.animationName)
+        switch (mSkeletonAnimation.animationName)
         {
             case "feizou":          //飞走
             case "pao":             //跑

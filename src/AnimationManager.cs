@@ -8,7 +8,7 @@ public class AnimationManager : MonoBehaviour
 
     //skeleton Animation Prefabs List
     public GameObject[] AnimationList;
-    int num2;
+    int playingIndex;
 
     // Use this for initialization
     void Start()
@@ -25,12 +25,12 @@ public class AnimationManager : MonoBehaviour
         }
 
         // Scale is aspect ratio × 2/3. 1920×1080 gives about 1.19, and a 3:2 screen gives 1.
-        float i = (float)Screen.width / (float)Screen.height * 2f / 3f;
-        AnimationList[num].transform.localScale = new Vector3(i, i, 1);
+        float scale = (float)Screen.width / Screen.height * 2f / 3f;
+        AnimationList[num].transform.localScale = new Vector3(scale, scale, 1);
 
         AnimationList[num].SetActive(true);
         // Only the last played entry is remembered, so AnimationEnd hides only that one.
-        num2 = num;
+        playingIndex = num;
     }
     //Called on animation end
     public void AnimationEnd()
@@ -43,7 +43,7 @@ public class AnimationManager : MonoBehaviour
             targetObj.SendMessage(methodName);
         }
 
-        AnimationList[num2].SetActive(false);
+        AnimationList[playingIndex].SetActive(false);
     }
 
 

@@ -51,9 +51,7 @@ public class FrameAnimation : MonoBehaviour
 
     private void PlayFrameAnimation()
     {
-        string name = string.Empty;
-
-        name = spriteName;
+        string name = spriteName;
 
         if (num > endIndex)
         {

@@ -32,7 +32,7 @@ public class LingDao : MonoBehaviour
 		FanWei=30;
 		SuDu=10;
 		// Starts moving right at 10 units/s, matching SuDu.
-		rigidbody.velocity=new Vector3(10,0,0);
+		rigidbody.velocity=new Vector3(SuDu,0,0);
 		
 	}
 	

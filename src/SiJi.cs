@@ -20,9 +20,7 @@ public class SiJi : MonoBehaviour
 		{
 			if(t.name=="s002")
 			{
-				GameObject LiuGou = t.gameObject;
-				at=LiuGou.GetComponent<AnimalTest>();
-				LiuGou=null;
+				at=t.gameObject.GetComponent<AnimalTest>();
 			}
 		}
 	}

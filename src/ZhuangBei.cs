@@ -66,8 +66,8 @@ public class ZhuangBei : MonoBehaviour
 			if(!MaoZi_load)
 			{
 				// Slot "0" must already be in AnimationPrefabsInScene.
-				var faq=Global.AnimationPrefabsInScene["0"] as GameObject;
-				var mGameObject = Instantiate(faq) as GameObject;
+				var prefab=Global.AnimationPrefabsInScene["0"];
+				var mGameObject = Instantiate(prefab) as GameObject;
 				mGameObject.name="MaoZi";
 				mGameObject.transform.parent=GameObject.Find("Ren").transform;
 				mGameObject=null;
@@ -91,8 +91,8 @@ public class ZhuangBei : MonoBehaviour
 		{
 			if(!LingDai_load)
 			{
-				var faq=Global.AnimationPrefabsInScene["1"] as GameObject;
-				var mGameObject = Instantiate(faq) as GameObject;
+				var prefab=Global.AnimationPrefabsInScene["1"];
+				var mGameObject = Instantiate(prefab) as GameObject;
 				mGameObject.name="LingDai";
 				mGameObject.transform.parent=GameObject.Find("Ren").transform;
 				mGameObject=null;
@@ -118,8 +118,8 @@ public class ZhuangBei : MonoBehaviour
 		{
 			if(!YiFu_load)
 			{
-				var faq=Global.AnimationPrefabsInScene["2"] as GameObject;
-				var mGameObject = Instantiate(faq) as GameObject;
+				var prefab=Global.AnimationPrefabsInScene["2"];
+				var mGameObject = Instantiate(prefab) as GameObject;
 				mGameObject.name="YiFu";
 				mGameObject.transform.parent=GameObject.Find("Ren").transform;
 				mGameObject=null;
@@ -144,8 +144,8 @@ public class ZhuangBei : MonoBehaviour
 		{
 			if(!XieZi_load)
 			{
-				var faq=Global.AnimationPrefabsInScene["3"] as GameObject;
-				var mGameObject = Instantiate(faq) as GameObject;
+				var prefab=Global.AnimationPrefabsInScene["3"];
+				var mGameObject = Instantiate(prefab) as GameObject;
 				mGameObject.name="XieZi";
 				mGameObject.transform.parent=GameObject.Find("Ren").transform;
 				mGameObject=null;
