@@ -1,14 +1,11 @@
-// Stand-in for the Unity engine's Debug: messages go to EngineHost.Logs (and the console when
-// EngineHost.EchoLog is set).
+// Stand-in for the Unity engine's Debug: messages go to EngineHost.Logs.
 namespace UnityEngine
 {
 	public class Debug
 	{
 		static void Write(string kind, object message)
 		{
-			string line = kind + message;
-			EngineHost.Logs.Add(line);
-			if (EngineHost.EchoLog) System.Console.WriteLine(line);
+			EngineHost.Logs.Add(kind + message);
 		}
 
 		public static void Log(object message)

@@ -13,7 +13,6 @@ namespace UnityEngine
 		static List<Touch> mTouches = new List<Touch>();
 
 		public static List<string> Logs = new List<string>();
-		public static bool EchoLog;
 		public static string LastLevel;
 		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 

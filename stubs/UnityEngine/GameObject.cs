@@ -12,10 +12,6 @@ namespace UnityEngine
 		internal bool mKeep;
 		Transform mTransform;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;

@@ -57,7 +57,7 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target is Component ? ((Component)target).gameObject : (GameObject)target;
-			go.transform.root.mKeep = true;
+			go.transform.root.gameObject.mKeep = true;
 		}
 
 		public static Object Instantiate(Object original)

@@ -62,7 +62,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal GameObject root { get { return mParent == null ? gameObject : mParent.root; } }
+		internal Transform root { get { return mParent == null ? this : mParent.root; } }
 
 		public int childCount { get { return mChildren.Count; } }
 
